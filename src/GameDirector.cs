@@ -1,0 +1,87 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class GameDirector : MonoBehaviour
+{
+    GameObject Text;
+    GameObject Countdown;
+    bool trigger = false;
+    bool timed = false;
+    bool countimed = true;
+    /// <summary>
+    /// The countdown starts at 4 s and is shown as countime - 1, rounded. It shows 3, 2, 1 while
+    /// Seconds &gt;= 2, then "GO!" until Seconds drops below 1.
+    /// </summary>
+    float countime = 4.0f;
+    string score;
+    // Start is called before the first frame update
+    void Start()
+    {
+        Text = GameObject.Find("Realtime");
+        Countdown = GameObject.Find("Countdown");
+        StartCoroutine(WaitThreeSeconds());
+    }
+
+    private IEnumerator WaitThreeSeconds()
+    {
+        trigger = false;
+        yield return new WaitForSeconds(3.0f);
+        trigger = true;
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        float dtime= countime -= Time.deltaTime;
+        float Seconds = dtime;
+        float sec = Seconds -1;
+        score = sec.ToString("F0");
+        if (trigger)
+        {
+            timed = !timed;
+        }
+        if(timed){
+            // The score grows by 92 points per second of elapsed time.
+            float dtim = time += Time.deltaTime*92;
+            float second = dtim;
+            Score.text = second.ToString("F0");
+            // The end screen reads ThisScore. HighScore is raised during play, so by the end of a
+            // run it already includes this score.
+            PlayerPrefs.SetFloat("ThisScore", second);
+            if (second > PlayerPrefs.GetFloat("HighScore", 0))
+                {
+                PlayerPrefs.SetFloat("HighScore", second);
+                }
+        }
+        if (countimed)
+        {
+            // Once this branch clears the text, countimed stays false and only the "GO!" stage
+            // below runs.
+            if (Seconds >= 2)
+            {
+                Countdown.GetComponent<Text>().text = score;
+            }
+            else
+            {
+                Countdown.GetComponent<Text>().text = (null);
+                countimed = false;
+            }
+        }
+        if(!countimed)
+        {
+            if (Seconds >= 1)
+            {
+                Countdown.GetComponent<Text>().text = "GO!";
+            }
+            else
+            {
+                Countdown.GetComponent<Text>().text = (null);
+            }
+        }
+    }
+    float time = 0f;
+    public Text Score;
+
+}
