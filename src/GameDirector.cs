@@ -40,7 +40,7 @@ public class GameDirector : MonoBehaviour
         score = sec.ToString("F0");
         if (trigger)
         {
-            timed = !timed;
+            timed = true;
         }
         if(timed){
             // The score grows by 92 points per second of elapsed time.
