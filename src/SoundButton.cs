@@ -14,11 +14,13 @@ public class SoundButton : MonoBehaviour
         // The "music" key is 0 for on and 1 for off. A missing key reads as 0, so sound starts on.
         if (PlayerPrefs.GetInt("music") == 0)
         {
+            AudioListener.pause = false;
             but.image.sprite = musicon;
 
         }
         else if (PlayerPrefs.GetInt("music") == 1)
         {
+            AudioListener.pause = true;
             but.image.sprite = musicoff;
 
         }

@@ -176,6 +176,11 @@ public class GameTests
     [Fact]
     public void MusicSettingAndItsSpriteSurviveARestart()
     {
+        PlayerPrefs.SetInt("music", 1);
+        Program.Step("Options");
+        Out.GetStringBuilder().Clear();
+        Steps("ResetHighScore", "MainMenu", "Options", "MainMenu");
+        Assert.Equal("sound click", Out.ToString().Trim());
         var folder = Directory.CreateTempSubdirectory().FullName;
         Assert.Contains("Sound=musicoff", Run(folder, "Options\nSound\n"));
         Assert.Matches("(?s)Sound=musicoff.*Sound=musicon", Run(folder, "Options\nSound\n"));
