@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class Audioplayer : MonoBehaviour
 {
-    public Audioplayer()
-    {
-    }
-
     void Start()
     {        
         StartCoroutine(Wait());
