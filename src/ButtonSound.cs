@@ -15,10 +15,10 @@ public class ButtonSound : MonoBehaviour
         gameObject.AddComponent<AudioSource>();
         Source.clip = sound;
         Source.playOnAwake = false;
-        Button.onClick.AddListener(() => PlaySoud());
+        Button.onClick.AddListener(() => PlaySound());
     }
 
-    private void PlaySoud()
+    private void PlaySound()
     {
         Source.PlayOneShot(sound);
     }
