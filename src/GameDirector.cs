@@ -34,18 +34,15 @@ public class GameDirector : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float dtime= countime -= Time.deltaTime;
-        float Seconds = dtime;
-        float sec = Seconds -1;
-        score = sec.ToString("F0");
+        float Seconds = countime -= Time.deltaTime;
+        score = (Seconds - 1).ToString("F0");
         if (trigger)
         {
             timed = true;
         }
         if(timed){
             // The score grows by 92 points per second of elapsed time.
-            float dtim = time += Time.deltaTime*92;
-            float second = dtim;
+            float second = time += Time.deltaTime*92;
             Score.text = second.ToString("F0");
             // The end screen reads ThisScore. HighScore is raised during play, so by the end of a
             // run it already includes this score.
