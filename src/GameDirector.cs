@@ -16,7 +16,7 @@ public class GameDirector : MonoBehaviour
     /// Seconds &gt;= 2, then "GO!" until Seconds drops below 1.
     /// </summary>
     float countime = 4.0f;
-    string score;
+    string countdownText;
     // Start is called before the first frame update
     void Start()
     {
@@ -35,21 +35,21 @@ public class GameDirector : MonoBehaviour
     void Update()
     {
         float Seconds = countime -= Time.deltaTime;
-        score = (Seconds - 1).ToString("F0");
+        countdownText = (Seconds - 1).ToString("F0");
         if (trigger)
         {
             timed = true;
         }
         if(timed){
             // The score grows by 92 points per second of elapsed time.
-            float second = time += Time.deltaTime*92;
-            Score.text = second.ToString("F0");
+            float score = time += Time.deltaTime*92;
+            Score.text = score.ToString("F0");
             // The end screen reads ThisScore. HighScore is raised during play, so by the end of a
             // run it already includes this score.
-            PlayerPrefs.SetFloat("ThisScore", second);
-            if (second > PlayerPrefs.GetFloat("HighScore", 0))
+            PlayerPrefs.SetFloat("ThisScore", score);
+            if (score > PlayerPrefs.GetFloat("HighScore", 0))
                 {
-                PlayerPrefs.SetFloat("HighScore", second);
+                PlayerPrefs.SetFloat("HighScore", score);
                 }
         }
         if (countimed)
@@ -58,7 +58,7 @@ public class GameDirector : MonoBehaviour
             // below runs.
             if (Seconds >= 2)
             {
-                Countdown.GetComponent<Text>().text = score;
+                Countdown.GetComponent<Text>().text = countdownText;
             }
             else
             {
