@@ -14,16 +14,16 @@ public class Score : MonoBehaviour
     {
         score = GameObject.Find("NewtonsApple");
         float thisScore = PlayerPrefs.GetFloat("ThisScore");
-        float highScore1= PlayerPrefs.GetFloat("HighScore");
+        float bestScore = PlayerPrefs.GetFloat("HighScore");
         score.GetComponent<Text>().text = thisScore.ToString("F0");
         // Uses >= because HighScore was already raised to this run's score during play, so a new
         // best arrives here as an equal value.
-        if (thisScore >= highScore1)
+        if (thisScore >= bestScore)
         {
             highScore.text = "NEW HIGHSCORE";
             audio1.Play();
         }
-        else if (thisScore < highScore1)
+        else if (thisScore < bestScore)
         {
             highScore.text = string.Empty;
             Newton.text = "YOUR SCORE";
